@@ -1,0 +1,211 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Agilent.B1500.GuiModels.Composition
+{
+  /// <summary>
+  /// Collection edit pane with a bold caption bar and a context menu whose first item is drawn by
+  /// hand.
+  /// </summary>
+  public class TitledParamCollectionEditPane : ParamCollectionEditPane
+  {
+    #region Components
+    private System.ComponentModel.IContainer components;
+    protected System.Windows.Forms.ContextMenu baseContextMenu;
+    protected System.Windows.Forms.MenuItem menuReset;
+    protected System.Windows.Forms.MenuItem menuCopy;
+    protected System.Windows.Forms.MenuItem menuPaste;
+    protected System.Windows.Forms.MenuItem menuSplit2;
+    protected System.Windows.Forms.MenuItem menuCancel;
+    protected System.Windows.Forms.MenuItem menuSplit1;
+    protected System.Windows.Forms.Label label_Caption;
+    #endregion
+
+    #region constructor
+    public TitledParamCollectionEditPane()
+    {
+      InitializeComponent();
+
+      //// change the BaseContextMenu type
+      menuCancel.DrawItem += new DrawItemEventHandler(menuCancel_DrawItem);
+      menuCancel.MeasureItem += new MeasureItemEventHandler(menuCancel_MeasureItem);
+    }
+    #endregion
+
+    #region Local utility
+    private void SetBaseContextMenuEnabled()
+    {
+      // Only Cancel stays usable; reset, copy and paste are disabled.
+      menuCancel.Enabled = true;
+      menuReset.Enabled = false;
+      menuCopy.Enabled = false;
+      menuPaste.Enabled = false;
+    }
+    #endregion
+
+    #region Event handlers
+    protected override void OnLoad(EventArgs e)
+    {
+      base.OnLoad(e);
+      BannerTraits bt = new BannerTraits();
+      // Caption styling is applied at load so it overrides the designer values.
+      bt.ApplyTo(label_Caption);
+    }
+
+    void menuCancel_MeasureItem(object sender, MeasureItemEventArgs e)
+    {
+      MenuItem menuItem = sender as MenuItem;
+
+      // Sizes the Cancel item to the control that opened the menu, one pixel shorter; this throws
+      // if the menu was not opened from a control.
+      e.ItemHeight = menuItem.GetContextMenu().SourceControl.Height - 1;
+      e.ItemWidth = menuItem.GetContextMenu().SourceControl.Width;
+    }
+
+    void menuCancel_DrawItem(object sender, DrawItemEventArgs e)
+    {
+      MenuItem menuItem = sender as MenuItem;
+      Control c = menuItem.GetContextMenu().SourceControl;
+      Graphics g = e.Graphics;
+
+      g.FillRectangle(SystemBrushes.Control, e.Bounds);
+      // Draws the opening control's text in its font instead of the item text "Cancel".
+      g.DrawString(c.Text, c.Font, SystemBrushes.ControlText, 0, 0);
+    }
+    #endregion
+
+    #region Designer
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing)
+      {
+        if (components != null)
+        {
+          components.Dispose();
+        }
+      }
+      base.Dispose(disposing);
+    }
+
+    #region Component Designer generated code
+    private void InitializeComponent()
+    {
+      this.label_Caption = new System.Windows.Forms.Label();
+      this.baseContextMenu = new System.Windows.Forms.ContextMenu();
+      this.menuCancel = new System.Windows.Forms.MenuItem();
+      this.menuSplit1 = new System.Windows.Forms.MenuItem();
+      this.menuReset = new System.Windows.Forms.MenuItem();
+      this.menuSplit2 = new System.Windows.Forms.MenuItem();
+      this.menuCopy = new System.Windows.Forms.MenuItem();
+      this.menuPaste = new System.Windows.Forms.MenuItem();
+      this.basepanel.SuspendLayout();
+      this.SuspendLayout();
+      // 
+      // button_Add
+      // 
+      this.button_Add.BackColor = System.Drawing.SystemColors.Control;
+      this.button_Add.Font = new System.Drawing.Font("Tahoma", 9F);
+      this.button_Add.UseVisualStyleBackColor = false;
+      // 
+      // button_Delete
+      // 
+      this.button_Delete.BackColor = System.Drawing.SystemColors.Control;
+      this.button_Delete.Font = new System.Drawing.Font("Tahoma", 9F);
+      this.button_Delete.UseVisualStyleBackColor = false;
+      // 
+      // button_Up
+      // 
+      this.button_Up.BackColor = System.Drawing.SystemColors.Control;
+      this.button_Up.Font = new System.Drawing.Font("Tahoma", 9F);
+      this.button_Up.UseVisualStyleBackColor = false;
+      // 
+      // button_Down
+      // 
+      this.button_Down.BackColor = System.Drawing.SystemColors.Control;
+      this.button_Down.Font = new System.Drawing.Font("Tahoma", 9F);
+      this.button_Down.UseVisualStyleBackColor = false;
+
+      // 
+      // basepanel
+      // 
+      this.basepanel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
+      this.basepanel.BackColor = Color.FromArgb(250, 250, 250);
+      this.basepanel.Dock = System.Windows.Forms.DockStyle.Fill;
+      this.basepanel.Location = new System.Drawing.Point(0, 22);
+      this.basepanel.Size = new System.Drawing.Size(640, 178);
+      this.basepanel.TabIndex = 1;
+      // 
+      // label_Caption
+      // 
+      this.label_Caption.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+      this.label_Caption.Dock = System.Windows.Forms.DockStyle.Top;
+      this.label_Caption.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+      this.label_Caption.Font = new System.Drawing.Font("Tahoma", 9.75F, System.Drawing.FontStyle.Bold);
+      this.label_Caption.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+      this.label_Caption.Location = new System.Drawing.Point(0, 0);
+      this.label_Caption.Name = "label_Caption";
+      this.label_Caption.Size = new System.Drawing.Size(640, 22);
+      this.label_Caption.TabIndex = 0;
+      this.label_Caption.Text = "label1";
+      this.label_Caption.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+      // 
+      // baseContextMenu
+      // 
+      this.baseContextMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.menuCancel,
+            this.menuSplit1,
+            this.menuReset,
+            this.menuSplit2,
+            this.menuCopy,
+            this.menuPaste});
+      // 
+      // menuCancel
+      // 
+      this.menuCancel.Index = 0;
+      this.menuCancel.OwnerDraw = true;
+      this.menuCancel.Text = "Cancel";
+      // 
+      // menuSplit1
+      // 
+      this.menuSplit1.Index = 1;
+      this.menuSplit1.Text = "-";
+      // 
+      // menuReset
+      // 
+      this.menuReset.Index = 2;
+      this.menuReset.Text = "Reset to defaults";
+      // 
+      // menuSplit2
+      // 
+      this.menuSplit2.Index = 3;
+      this.menuSplit2.Text = "-";
+      // 
+      // menuCopy
+      // 
+      this.menuCopy.Index = 4;
+      this.menuCopy.Text = "Copy setup";
+      // 
+      // menuPaste
+      // 
+      this.menuPaste.Index = 5;
+      this.menuPaste.Text = "Paste setup";
+      // 
+      // TitledParamCollectionEditPane
+      // 
+      this.Controls.Add(this.label_Caption);
+      this.Font = new System.Drawing.Font("MS UI Gothic", 8.25F);
+      this.Name = "TitledParamCollectionEditPane";
+      this.Size = new System.Drawing.Size(640, 200);
+      this.Controls.SetChildIndex(this.label_Caption, 0);
+      this.Controls.SetChildIndex(this.basepanel, 0);
+      this.basepanel.ResumeLayout(false);
+      this.ResumeLayout(false);
+
+    }
+    #endregion
+    #endregion
+  }
+}
