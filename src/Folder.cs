@@ -57,6 +57,8 @@ namespace Agilent.B1500.GuiModels.Composition
 			// Layout flow follows the expand direction; the public FlowDirection setter is blocked
 			// so the two cannot disagree.
 			base.FlowDirection = FolderExpandDirectionConverter.GetFlowDirection(direction);
+			// The header and contents stay in one line along the flow, whatever size is proposed.
+			base.WrapContents = false;
 			base.AutoSize = true;
 			base.AutoSizeMode = AutoSizeMode.GrowAndShrink;
 			this.ControlAdded += Folder_ControlAdded;

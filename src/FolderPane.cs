@@ -40,9 +40,9 @@ namespace Agilent.B1500.GuiModels.Composition {
             foldersBase.WrapContents = false;
             foldersBase.AutoSize = true;
             foldersBase.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            foldersBase.Resize += new EventHandler(foldersBase_Resize);
             // The default mode is plain scroll bars; its constructor turns base AutoScroll on.
             baseLayouter = new AutoScaleLayouter(this);
+            foldersBase.Resize += new EventHandler(foldersBase_Resize);
             ControlAdded += new ControlEventHandler(FolderPane_ControlAdded);
         }
 

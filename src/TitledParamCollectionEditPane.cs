@@ -32,6 +32,7 @@ namespace Agilent.B1500.GuiModels.Composition
       //// change the BaseContextMenu type
       menuCancel.DrawItem += new DrawItemEventHandler(menuCancel_DrawItem);
       menuCancel.MeasureItem += new MeasureItemEventHandler(menuCancel_MeasureItem);
+      SetBaseContextMenuEnabled();
     }
     #endregion
 
@@ -141,6 +142,7 @@ namespace Agilent.B1500.GuiModels.Composition
       // label_Caption
       // 
       this.label_Caption.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+      this.label_Caption.ContextMenu = this.baseContextMenu;
       this.label_Caption.Dock = System.Windows.Forms.DockStyle.Top;
       this.label_Caption.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
       this.label_Caption.Font = new System.Drawing.Font("Tahoma", 9.75F, System.Drawing.FontStyle.Bold);

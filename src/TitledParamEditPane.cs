@@ -33,6 +33,7 @@ namespace Agilent.B1500.GuiModels.Composition
       //// change the BaseContextMenu type
       menuCancel.DrawItem += new DrawItemEventHandler(menuCancel_DrawItem);
       menuCancel.MeasureItem += new MeasureItemEventHandler(menuCancel_MeasureItem);
+      SetBaseContextMenuEnabled();
     }
     #endregion
 
@@ -116,6 +117,7 @@ namespace Agilent.B1500.GuiModels.Composition
       this.label_Caption.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
       this.label_Caption.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+      this.label_Caption.ContextMenu = this.baseContextMenu;
       this.label_Caption.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
       this.label_Caption.Font = new System.Drawing.Font("Tahoma", 9.75F, System.Drawing.FontStyle.Bold);
       this.label_Caption.ImeMode = System.Windows.Forms.ImeMode.NoControl;
