@@ -36,9 +36,10 @@ namespace Example
 
   class ExampleForm : Form
   {
-    private readonly Dictionary<string, NamedProxy> named = new Dictionary<string, NamedProxy>();
+    private readonly ParamProxyCollection proxies = new ParamProxyCollection();
     private readonly EditorList editors = new EditorList();
     private int current = -1;
+    private int added = 0;
 
     public ExampleForm()
     {
@@ -55,7 +56,7 @@ namespace Example
       commands.Dock = DockStyle.Top;
       commands.Height = 70;
       commands.Controls["label_Caption"].Text = "Parameters";
-      commands.AddItem += (s, e) => AddParameter("Param " + (named.Count + 1));
+      commands.AddItem += (s, e) => AddParameter("Param " + (++added));
       commands.DeleteItem += (s, e) => DeleteParameter();
       commands.SortItem += (s, e) => MoveParameter(e.Direction == ParamEditSortEventArgs.Up ? -1 : 1);
 
@@ -96,7 +97,7 @@ namespace Example
     private void AddParameter(string name)
     {
       NamedProxy proxy = new NamedProxy(name);
-      named.Add(name, proxy);
+      proxies.Add(proxy);
       current = editors.Add(proxy);
     }
 
@@ -105,6 +106,7 @@ namespace Example
       if (current >= 0 && current < editors.Count)
       {
         editors.RemoveAt(current);
+        proxies.RemoveAt(current);
         current = Math.Min(current, editors.Count - 1);
       }
     }
@@ -114,12 +116,18 @@ namespace Example
       if (current + step >= 0 && current + step < editors.Count)
       {
         editors.MoveTo(current, current + step);
+        proxies.MoveTo(current, current + step);
         current += step;
       }
     }
 
     private void AskForName()
     {
+      Dictionary<string, NamedProxy> named = new Dictionary<string, NamedProxy>();
+      foreach (NamedProxy proxy in proxies)
+      {
+        named[proxy.Name] = proxy;
+      }
       using (UniqueNamingDialog<NamedProxy> dialog = new UniqueNamingDialog<NamedProxy>("New parameter", "Name of the new parameter:", named))
       {
         dialog.Accepted += (s, e) => dialog.DialogResult = DialogResult.OK;
