@@ -12,13 +12,13 @@ namespace Agilent.B1500.GuiModels.Composition.Tests
   /// </summary>
   static class Host
   {
-    public static Form Show(params Control[] controls)
+    public static Form Show(Control control)
     {
       Form form = new Form();
       form.StartPosition = FormStartPosition.Manual;
       form.Location = new Point(0, 0);
       form.ClientSize = new Size(640, 400);
-      form.Controls.AddRange(controls);
+      form.Controls.Add(control);
       form.Show();
       Application.DoEvents();
       return form;
