@@ -60,9 +60,8 @@ namespace Agilent.B1500.GuiModels.Composition
     #endregion
 
     #region Event handlers
-    protected override void OnClick(EventArgs e)
+    private void basepanel_Click(object sender, EventArgs e)
     {
-      base.OnClick(e);
       if (Item_Clicked != null)
       {
         Item_Clicked(this, new ParamEditEventArgs(this));
@@ -83,6 +82,7 @@ namespace Agilent.B1500.GuiModels.Composition
       this.basepanel.Name = "basepanel";
       this.basepanel.Size = new System.Drawing.Size(640, 200);
       this.basepanel.TabIndex = 0;
+      this.basepanel.Click += new System.EventHandler(this.basepanel_Click);
       // 
       // ParamEditPane
       // 

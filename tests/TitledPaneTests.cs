@@ -22,7 +22,6 @@ namespace Agilent.B1500.GuiModels.Composition.Tests
       public Label Caption { get { return label_Caption; } }
       public ContextMenu Menu { get { return baseContextMenu; } }
       public MenuItem Cancel { get { return menuCancel; } }
-      public void ClickPane() { OnClick(EventArgs.Empty); }
     }
 
     [Fact]
@@ -53,11 +52,21 @@ namespace Agilent.B1500.GuiModels.Composition.Tests
     [Fact]
     public void EditPaneRaisesItemClickedForItself()
     {
-      EditPane pane = new EditPane();
-      IParamEditorUI clicked = null;
-      pane.Item_Clicked += (s, e) => clicked = e.Target;
-      pane.ClickPane();
-      Assert.Same(pane, clicked);
+      Example.EditorList list = new Example.EditorList();
+      using (Host.Show(list))
+      {
+        for (int i = 0; i < 3; i++)
+        {
+          list.Add(new Example.NamedProxy("P" + i));
+        }
+        IParamEditorUI pane = (IParamEditorUI)list.Controls[1];
+        IParamEditorUI clicked = null;
+        pane.Item_Clicked += (s, e) => clicked = e.Target;
+        Point p = pane.Control.Controls["basepanel"].PointToScreen(new Point(5, 5));
+        Host.Xdotool("mousemove " + p.X + " " + p.Y + " click 1");
+        Host.PumpUntil(() => clicked != null);
+        Assert.Same(pane, clicked);
+      }
     }
 
     /// <summary>
