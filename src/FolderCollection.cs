@@ -211,14 +211,14 @@ namespace Agilent.B1500.GuiModels.Composition {
         }
 
         public void CopyTo(Folder[] destinations, int index) {
-            for (int i = index; i < folders.Count; ++i) {
-                destinations[i] = folders[i];
+            for (int i = 0; i < folders.Count; ++i) {
+                destinations[index + i] = folders[i];
             }
         }
 
         void ICollection.CopyTo(Array destinations, int index) {
-            for (int i = index; i < folders.Count; ++i) {
-                Array.Copy(folders.ToArray(), destinations, folders.Count - index);
+            for (int i = 0; i < folders.Count; ++i) {
+                destinations.SetValue(folders[i], index + i);
             }
         }
 

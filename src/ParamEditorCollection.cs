@@ -137,8 +137,10 @@ namespace Agilent.B1500.GuiModels.Composition
       // Scrolls only when the moved editor starts above the view or reaches its bottom edge.
       if (ctrlPos < 0 || ctrlPos + ctrl.Height >= Bounds.Height)
       {
+        // AutoScrollPosition reads negative but is set positive, and ctrlPos is view-relative.
         Point p = AutoScrollPosition;
-        p.Y = ctrlPos;
+        p.X = -p.X;
+        p.Y = ctrlPos - p.Y;
         AutoScrollPosition = p;
       }
 

@@ -42,13 +42,19 @@ namespace Agilent.B1500.GuiModels.Composition.Tests
       pane.Folders.RemoveAt(0);
       Assert.Equal(new Control[] { b, c }, Shown(pane));
       pane.Folders.Clear();
-      System.Console.WriteLine("DBG " + pane.Controls[0].Size + " " + pane.ClientSize);
       Assert.Empty(Shown(pane));
 
       pane.FoldersIO = new[] { c, a };
       pane.FoldersIO = new[] { a, b };
       Assert.Equal(new Control[] { a, b }, Shown(pane));
       Assert.Equal(new[] { a, b }, pane.Folders);
+
+      Folder[] copy = new Folder[3];
+      pane.Folders.CopyTo(copy, 1);
+      Assert.Equal(new[] { null, a, b }, copy);
+      object[] items = new object[3];
+      ((System.Collections.ICollection)pane.Folders).CopyTo(items, 1);
+      Assert.Equal(new object[] { null, a, b }, items);
     }
 
     [Fact]

@@ -64,6 +64,15 @@ namespace Agilent.B1500.GuiModels.Composition.Tests
         Control first = list.Controls[0];
         list.MoveTo(0, 1);
         Assert.True(first.ContainsFocus);
+
+        // Scrolled 400 px down a list of 200 px editors, the moved one lands above the view,
+        // which scrolls to its top.
+        list.Add(new NamedProxy("C"));
+        list.Add(new NamedProxy("D"));
+        list.AutoScrollPosition = new System.Drawing.Point(0, 400);
+        list.MoveTo(3, 1);
+        Assert.Equal(-200, list.AutoScrollPosition.Y);
+        Assert.Equal(0, list.Controls[1].Top);
       }
     }
 
