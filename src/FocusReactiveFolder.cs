@@ -7,18 +7,19 @@ namespace Agilent.B1500.GuiModels.Composition
 	{
 		/// <summary>
 		/// Layout is suspended while a focus-reactive child reacts and resumed afterwards; each
-		/// Reacting should be matched by a Reacted.
+		/// Reacting should be matched by a Reacted. The base call comes last: its repack removes and
+		/// re-adds a content added directly, so that content ends up subscribed once.
 		/// </summary>
 		protected override void OnControlAdded(ControlEventArgs args)
 		{
-			base.OnControlAdded(args);
-
 			var control = args.Control as IFocusReactiveControl;
 			if (control != null)
 			{
 				control.Reacting += this.control_Reacting;
 				control.Reacted += this.control_Reacted;
 			}
+
+			base.OnControlAdded(args);
 		}
 
 		/// <summary>

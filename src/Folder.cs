@@ -404,19 +404,19 @@ namespace Agilent.B1500.GuiModels.Composition
 			switch (this.direction)
 			{
 				case FolderExpandDirection.LeftToRight:
-					this.header.Size = new Size(this.header.Size.Width, value.Height - this.GetHorizontalHeaderMargin());
+					this.header.Size = new Size(this.header.Size.Width, value.Height - this.GetVerticalHeaderMargin());
 					break;
 
 				case FolderExpandDirection.RightToLeft:
-					this.header.Size = new Size(this.header.Size.Width, value.Height - this.GetHorizontalHeaderMargin());
+					this.header.Size = new Size(this.header.Size.Width, value.Height - this.GetVerticalHeaderMargin());
 					break;
 
 				case FolderExpandDirection.TopDown:
-					this.header.Size = new Size(value.Width - this.GetVerticalHeaderMargin(), this.header.Size.Height);
+					this.header.Size = new Size(value.Width - this.GetHorizontalHeaderMargin(), this.header.Size.Height);
 					break;
 
 				case FolderExpandDirection.BottomUp:
-					this.header.Size = new Size(value.Width - this.GetVerticalHeaderMargin(), this.header.Size.Height);
+					this.header.Size = new Size(value.Width - this.GetHorizontalHeaderMargin(), this.header.Size.Height);
 					break;
 
 				default:
@@ -426,7 +426,7 @@ namespace Agilent.B1500.GuiModels.Composition
 
 		private int GetHorizontalHeaderMargin()
 		{
-			// Margin plus a border on each side; SetSize subtracts this from the requested height.
+			// Margin plus a border on each side; SetSize subtracts this from the requested width.
 			return this.header.Margin.Horizontal + SystemInformation.BorderSize.Width * 2;
 		}
 

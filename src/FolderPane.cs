@@ -69,8 +69,9 @@ namespace Agilent.B1500.GuiModels.Composition {
                 return baseLayouter.Mode;
             }
             set {
-                // Each mode change builds a new layouter whose constructor sets AutoScroll and
-                // puts the inner panel back at the origin.
+                // Each mode change disposes the old layouter and builds a new one whose constructor
+                // sets AutoScroll and puts the inner panel back at the origin.
+                baseLayouter.Dispose();
                 baseLayouter = BaseLayouterProvider.Create(value, this);
             }
         }
@@ -337,6 +338,9 @@ namespace Agilent.B1500.GuiModels.Composition {
             if (disposing && (components != null)) {
                 components.Dispose();
             }
+            if (disposing) {
+                baseLayouter.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -367,6 +371,10 @@ namespace Agilent.B1500.GuiModels.Composition {
             }
 
             public virtual void MouseCaptureChange(object sender, EventArgs args) {
+                //Template method.
+            }
+
+            public virtual void Dispose() {
                 //Template method.
             }
 
@@ -536,6 +544,10 @@ namespace Agilent.B1500.GuiModels.Composition {
             public override void MouseCaptureChange(object sender, EventArgs args) {
                 state = DragState.Quieting;
                 target.Cursor = Cursors.Default;
+            }
+
+            public override void Dispose() {
+                hint.Dispose();
             }
 
             /// <summary>
