@@ -5,7 +5,7 @@ namespace Agilent.B1500.GuiModels.Composition
 	using System.Windows.Forms;
 	using System.Drawing;
 
-	[Designer(typeof(Agilent.B1500.GuiModels.Composition.FolderDesigner))]
+	[Designer(typeof(FolderDesigner))]
 	public partial class Folder : MouseBehaviorRoutedFlowLayoutPanel
 	{
 		private FolderExpandDirection direction;
@@ -36,12 +36,9 @@ namespace Agilent.B1500.GuiModels.Composition
 			this.header = new Button();
 			this.header.Font = this.Font;
 			this.header.ImageList = this.imageList;
-			{
-				// The arrow key depends on both state and direction, so it is set here and again
-				// after every expansion or direction change.
-				string imageKey = GetImageKey(this.isExpanded, this.direction);
-				this.header.ImageKey = imageKey;
-			}
+			// The arrow key depends on both state and direction, so it is set here and again after
+			// every expansion or direction change.
+			this.header.ImageKey = GetImageKey(this.isExpanded, this.direction);
 			this.header.ImageAlign = ContentAlignment.MiddleRight;
 			this.header.Click += header_Click;
 			this.Controls.Add(this.header);
@@ -176,7 +173,7 @@ namespace Agilent.B1500.GuiModels.Composition
 			}
 		}
 
-		public new ContentAlignment HeaderTitleAlignment
+		public ContentAlignment HeaderTitleAlignment
 		{
 			get
 			{
@@ -188,7 +185,7 @@ namespace Agilent.B1500.GuiModels.Composition
 			}
 		}
 
-		public new Size HeaderSize
+		public Size HeaderSize
 		{
 			get
 			{
@@ -200,7 +197,7 @@ namespace Agilent.B1500.GuiModels.Composition
 			}
 		}
 
-		public new Color HeaderBackColor
+		public Color HeaderBackColor
 		{
 			get
 			{
@@ -212,7 +209,7 @@ namespace Agilent.B1500.GuiModels.Composition
 			}
 		}
 
-		public new Color HeaderForeColor
+		public Color HeaderForeColor
 		{
 			get
 			{
@@ -224,7 +221,7 @@ namespace Agilent.B1500.GuiModels.Composition
 			}
 		}
 
-		public new FlatStyle HeaderFlatStyle
+		public FlatStyle HeaderFlatStyle
 		{
 			get
 			{
@@ -236,7 +233,7 @@ namespace Agilent.B1500.GuiModels.Composition
 			}
 		}
 
-		public new Padding HeaderMargin
+		public Padding HeaderMargin
 		{
 			get
 			{
@@ -350,7 +347,7 @@ namespace Agilent.B1500.GuiModels.Composition
 		/// The handlers are stored in private delegates that start with a no-op, so subscribers are
 		/// added to that chain.
 		/// </summary>
-		public new event EventHandler ExpansionChanging
+		public event EventHandler ExpansionChanging
 		{
 			add
 			{
@@ -362,7 +359,7 @@ namespace Agilent.B1500.GuiModels.Composition
 			}
 		}
 
-		public new event EventHandler ExpansionChanged
+		public event EventHandler ExpansionChanged
 		{
 			add
 			{
