@@ -41,7 +41,7 @@ namespace Agilent.B1500.GuiModels.Composition {
             foldersBase.AutoSize = true;
             foldersBase.AutoSizeMode = AutoSizeMode.GrowAndShrink;
             // The default mode is plain scroll bars; its constructor turns base AutoScroll on.
-            baseLayouter = new AutoScaleLayouter(this);
+            baseLayouter = new ScrollableControlLayouter(this);
             foldersBase.Resize += new EventHandler(foldersBase_Resize);
             ControlAdded += new ControlEventHandler(FolderPane_ControlAdded);
         }
@@ -355,7 +355,7 @@ namespace Agilent.B1500.GuiModels.Composition {
         /// </summary>
         private abstract class BaseLayouter {
             public virtual void Resize() {
-                //Template methnod.
+                //Template method.
             }
 
             public virtual void MouseUp(object sender, MouseEventArgs args) {
@@ -387,7 +387,7 @@ namespace Agilent.B1500.GuiModels.Composition {
             public static BaseLayouter Create(FolderPaneAutoScrollMode mode, FolderPane target) {
                 switch (mode) {
                     case FolderPaneAutoScrollMode.ScrollableControl:
-                        return new AutoScaleLayouter(target);
+                        return new ScrollableControlLayouter(target);
                     case FolderPaneAutoScrollMode.ClickCentering:
                         return new ClickCenteringLayouter(target);
                     case FolderPaneAutoScrollMode.GrabAndDragScroll:
@@ -398,11 +398,11 @@ namespace Agilent.B1500.GuiModels.Composition {
             }
         }
 
-        private class AutoScaleLayouter : BaseLayouter {
+        private class ScrollableControlLayouter : BaseLayouter {
             private FolderPane target;
             private Padding invisible;
 
-            public AutoScaleLayouter(FolderPane target) {
+            public ScrollableControlLayouter(FolderPane target) {
                 if (target == null) {
                     throw new System.ArgumentNullException();
                 }
