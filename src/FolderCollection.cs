@@ -75,11 +75,11 @@ namespace Agilent.B1500.GuiModels.Composition {
                 return this[index];
             }
             set {
-                Folder value_ = value as Folder;
-                if (value_ == null) {
+                Folder folder = value as Folder;
+                if (folder == null) {
                     throw new System.ArgumentException();
                 }
-                this[index] = value_;
+                this[index] = folder;
             }
         }
 
