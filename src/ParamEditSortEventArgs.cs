@@ -26,8 +26,8 @@ namespace Agilent.B1500.GuiModels.Composition
       }
       set
       {
-        // Only 0 to 2, matching Stay, Up and Down, are accepted.
-        if (value < 0 || value > 2)
+        // Only Stay, Up and Down are accepted.
+        if (value < Stay || value > Down)
         {
           throw new System.ArgumentOutOfRangeException();
         }

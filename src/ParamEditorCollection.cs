@@ -18,7 +18,7 @@ namespace Agilent.B1500.GuiModels.Composition
     /// through Invoke.
     /// </summary>
     private delegate int AddEditorMethod(ParamProxy param);
-    private delegate void MoveEditorMethod(int srcIndex, int DstIndex);
+    private delegate void MoveEditorMethod(int srcIndex, int dstIndex);
     private delegate void RemoveEditorMethod(int index);
 
     /// <summary>
@@ -132,7 +132,7 @@ namespace Agilent.B1500.GuiModels.Composition
                           Controls[i - 1].Height;
       }
 
-      // scoll the view if "ctrl" location is invalid
+      // scroll the view if "ctrl" location is invalid
       int ctrlPos = ctrl.Location.Y;
       // Scrolls only when the moved editor starts above the view or reaches its bottom edge.
       if (ctrlPos < 0 || ctrlPos + ctrl.Height >= Bounds.Height)
@@ -147,11 +147,11 @@ namespace Agilent.B1500.GuiModels.Composition
       // update TabOrder
       for (int i = 0; i < Controls.Count; i++)
       {
-        IParamEditorUI op_ctrl = ((IParamEditorCollectionUI)this)[i];
-        if (op_ctrl != null)
+        IParamEditorUI editor = ((IParamEditorCollectionUI)this)[i];
+        if (editor != null)
         {
           // Tab order follows the new visual order.
-          op_ctrl.Control.TabIndex = i;
+          editor.Control.TabIndex = i;
         }
       }
 
